@@ -17,8 +17,7 @@ namespace UnityEngine {
 
 		// Takes an object and its children out of the scene, so it serves as a prefab.
 		public static T MakePrefab<T>(T obj) where T : Object {
-			GameObject go = obj as GameObject ?? (obj as Component).gameObject;
-			foreach (GameObject part in tree(go)) scene.Remove(part);
+			foreach (GameObject part in tree(Object.gameObjectOf(obj))) scene.Remove(part);
 			return obj;
 		}
 
@@ -36,7 +35,7 @@ namespace UnityEngine {
 			return all;
 		}
 
-		public static MethodInfo findMethod(System.Type type, string name) {
+		static MethodInfo findMethod(System.Type type, string name) {
 			for (System.Type t = type; t != null && t != typeof(Object); t = t.BaseType) {
 				foreach (MethodInfo m in t.GetMethods(anyMember)) {
 					if (m.Name == name && m.GetParameters().Length <= 1) return m;
@@ -69,7 +68,7 @@ namespace UnityEngine {
 		}
 
 		internal static T instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
-			GameObject source = original as GameObject ?? (original as Component).gameObject;
+			GameObject source = Object.gameObjectOf(original);
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			foreach (GameObject go in tree(source)) {
 				map[go] = go.copy();

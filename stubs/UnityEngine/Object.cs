@@ -25,6 +25,11 @@ namespace UnityEngine {
 			return !(a == b);
 		}
 
+		// The GameObject itself, or the one a component sits on.
+		internal static GameObject gameObjectOf(Object obj) {
+			return obj as GameObject ?? (obj as Component).gameObject;
+		}
+
 		internal Object copy() {
 			return (Object)MemberwiseClone();
 		}
@@ -38,8 +43,7 @@ namespace UnityEngine {
 		}
 
 		public static void DontDestroyOnLoad(Object obj) {
-			GameObject go = obj as GameObject ?? (obj as Component).gameObject;
-			go.keptOnLoad = true;
+			gameObjectOf(obj).keptOnLoad = true;
 		}
 	}
 
