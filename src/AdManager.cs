@@ -108,7 +108,10 @@ public class AdManager : MonoBehaviour
     //........................
     public static void showInterAd()
     {
-        // Interstitials use the rewarded zone, so they go through the same reward callback.
+        // Interstitials use the rewarded zone, so they go through the same reward callback. None
+        // shows once ads are removed.
+        if (GameStats.removedAds == 1)
+            return;
         showVideoAd();
     }
 

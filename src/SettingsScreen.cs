@@ -150,8 +150,8 @@ public class SettingsScreen : MonoBehaviour {
 
 	public void showToadInfo()
 	{
-		// Guards against stacking a second info screen on repeated clicks.
-		if (GameObject.Find ("ToadInfoScreen")==null) {
+		// Guards against stacking a second info screen on repeated clicks; the open one is a clone.
+		if (GameObject.Find ("ToadInfoScreen(Clone)")==null) {
 			SoundManager.buttonSndPlay ();
 			Instantiate (toadInfoScreen, new Vector3 (0, 0, 0), Quaternion.identity);
 		}

@@ -170,5 +170,13 @@ public class SoundManager : MonoBehaviour {
 
 	public static void lowerSlowMo()
 	{
+		// Drops to the menu mix, as startMusicMenu sets it, but keeps the slow-motion pitch.
+		for (int i = 0; i<soundManager.musicArr.Length;i++){
+			if(i<GameStats.form && GameStats.musicOn){
+				soundManager.musicArr[i].volume = 0.2f*GameStats.musicVolume;
+			}else{
+				soundManager.musicArr[i].volume = 0;
+			}
+		}
 	}
 }

@@ -85,7 +85,7 @@ public class Tongue : MonoBehaviour {
 
 		// Pitch is lowered by world up to world 10; from world 11 on it is always lowered by 0.5.
 		if (GameController.world < 11) {
-			GetComponent<AudioSource> ().pitch -= (GameController.world/20);
+			GetComponent<AudioSource> ().pitch -= (GameController.world/20f);
 			print ("changed tongue pitch to = " + GetComponent<AudioSource> ().pitch);
 		} else {
 			GetComponent<AudioSource> ().pitch -= (0.5f);
