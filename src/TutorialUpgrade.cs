@@ -4,9 +4,11 @@ public class TutorialUpgrade : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Kept only on the first playthrough, and starts invisible.
+		// Kept only on the first playthrough, and starts invisible. A removed one stops at once, as
+		// its Update would otherwise still pause the round in this frame.
 		if (!GameStats.firstPlaythrough) {
 			Destroy (gameObject);
+			enabled = false;
 		} else {
 			gameObject.GetComponent<CanvasGroup> ().alpha = 0f;
 		}
