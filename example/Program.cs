@@ -27,14 +27,8 @@ public static class Player {
 			Engine.Tap(number(words[1]), number(words[2]));
 			break;
 		case "click":
-			GameObject target = find(words[1]);
-			if (!target) return;
-			target.SendMessage(words[2], words.Length > 3 ? words[3] : null);
-			Engine.Frame();
-			break;
 		case "slider":
-			find(words[1]).GetComponent<Slider>().value = number(words[2]);
-			Engine.Frame();
+			press(words);
 			break;
 		case "look":
 			look();
@@ -45,14 +39,20 @@ public static class Player {
 		}
 	}
 
-	static float number(string word) {
-		return float.Parse(word, CultureInfo.InvariantCulture);
+	// A button or a slider on the active object named words[1], handled in the next frame.
+	static void press(string[] words) {
+		GameObject target = GameObject.Find(words[1]);
+		if (!target) {
+			Console.Error.WriteLine("no active object named " + words[1]);
+		} else if (words[0] == "slider") {
+			Engine.Frame(() => target.GetComponent<Slider>().value = number(words[2]));
+		} else {
+			Engine.Frame(() => target.SendMessage(words[2], words.Length > 3 ? words[3] : null));
+		}
 	}
 
-	static GameObject find(string name) {
-		GameObject found = GameObject.Find(name);
-		if (!found) Console.Error.WriteLine("no active object named " + name);
-		return found;
+	static float number(string word) {
+		return float.Parse(word, CultureInfo.InvariantCulture);
 	}
 
 	// Hidden: inactive, or under a CanvasGroup at alpha 0.

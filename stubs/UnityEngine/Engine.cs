@@ -208,7 +208,9 @@ namespace UnityEngine {
 			}
 		}
 
-		public static void Frame() {
+		// A button press or slider move (input) is handled after the Updates, as the UI's event
+		// system does, so what it destroys is gone before the next frame.
+		public static void Frame(System.Action input = null) {
 			Time.deltaTime = Time.timeScale / 60f;
 			Time.time += Time.deltaTime;
 			wake(activeComponents());
@@ -223,6 +225,7 @@ namespace UnityEngine {
 			foreach (Component c in activeComponents()) {
 				if (c is Behaviour b && b.enabled && b.started && !b.destroyed) send(b, "Update");
 			}
+			if (input != null) input();
 			runCoroutines();
 			foreach (Object obj in destroyQueue.ToArray()) destroyNow(obj);
 			destroyQueue.Clear();
