@@ -21,15 +21,10 @@ public static class Scenes {
 		return go;
 	}
 
-	static Sprite[] sprites(string name, int count) {
-		Sprite[] all = new Sprite[count];
-		for (int i = 0; i < count; i++) all[i] = new Sprite { name = name + (i + 1) };
-		return all;
-	}
-
-	static AudioClip[] clips(string name, int count) {
-		AudioClip[] all = new AudioClip[count];
-		for (int i = 0; i < count; i++) all[i] = new AudioClip { name = name + (i + 1) };
+	// Placeholder sprites or sounds named name1, name2 and on.
+	static T[] named<T>(string name, int count) where T : Object, new() {
+		T[] all = new T[count];
+		for (int i = 0; i < count; i++) all[i] = new T { name = name + (i + 1) };
 		return all;
 	}
 
@@ -48,10 +43,6 @@ public static class Scenes {
 		go.AddComponent<RectTransform>().sizeDelta = size;
 		go.AddComponent<Image>().sprite = new Sprite { name = name };
 		return go;
-	}
-
-	static T prefab<T>(T obj) where T : Object {
-		return Engine.MakePrefab(obj);
 	}
 
 	static void camera() {
@@ -91,7 +82,7 @@ public static class Scenes {
 		GameObject go = make(name, parent);
 		go.AddComponent<Image>();
 		MenuToad toad = go.AddComponent<MenuToad>();
-		toad.toadSprites = sprites("ToadStage", 10);
+		toad.toadSprites = named<Sprite>("ToadStage", 10);
 		return toad;
 	}
 
@@ -113,7 +104,7 @@ public static class Scenes {
 		GameObject store = make("StorePopup");
 		store.AddComponent<StoreScreen>();
 		text("ScoreCoinText", store);
-		return prefab(store.transform);
+		return Engine.MakePrefab(store.transform);
 	}
 
 	static Transform resetPopup(Transform store) {
@@ -121,7 +112,7 @@ public static class Scenes {
 		upgradeManager(popup, null, store);
 		popup.AddComponent<DownSizePopup>();
 		text("ResetText", popup, "Reset all progress?");
-		return prefab(popup.transform);
+		return Engine.MakePrefab(popup.transform);
 	}
 
 	// The upgrade screen: an UpgradeManager of its own and one row per upgrade.
@@ -140,7 +131,7 @@ public static class Scenes {
 			row.upgradeBar = image(upgradeRows[i] + "LevelBar", row.gameObject, new Vector2(26, 12.8f));
 		}
 		text("WatchAdForCoinsBtnFull", screen, "Watch an ad for coins");
-		return prefab(results);
+		return Engine.MakePrefab(results);
 	}
 
 	static Transform toadInfoScreen() {
@@ -150,7 +141,7 @@ public static class Scenes {
 		text("InfoText", screen);
 		text("StageText", screen);
 		menuToad("ToadInfoScreenMenuToad", screen).toadInfoScreen = info;
-		return prefab(screen.transform);
+		return Engine.MakePrefab(screen.transform);
 	}
 
 	static Transform enemyInfoScreen() {
@@ -164,7 +155,7 @@ public static class Scenes {
 		text("PopupTitleText", screen);
 		text("InfoText", screen);
 		text("AmountText", screen);
-		return prefab(screen.transform);
+		return Engine.MakePrefab(screen.transform);
 	}
 
 	static Transform settingsScreen(Transform store, ResultsScreen upgrades, Transform toadInfo) {
@@ -177,14 +168,14 @@ public static class Scenes {
 		settings.toadInfoScreen = toadInfo;
 		make("MusicSlider", screen).AddComponent<Slider>().onValueChanged.AddListener(settings.updateMusicVolume);
 		make("SfxSlider", screen).AddComponent<Slider>().onValueChanged.AddListener(settings.updateSfxVolume);
-		return prefab(screen.transform);
+		return Engine.MakePrefab(screen.transform);
 	}
 
 	static Transform continuePopup() {
 		GameObject popup = make("ContinuePopup");
 		popup.AddComponent<ContinueScreen>();
 		text("ContinueText", popup, "Watch an ad to continue?");
-		return prefab(popup.transform);
+		return Engine.MakePrefab(popup.transform);
 	}
 
 	// The end-of-round tally.
@@ -201,7 +192,7 @@ public static class Scenes {
 		text("HeightText2", screen).gameObject.AddComponent<CanvasGroup>();
 		text("MaxHeightText", screen).gameObject.AddComponent<CanvasGroup>();
 		text("ContinueBtnFull", screen, "Continue").gameObject.AddComponent<CanvasGroup>().alpha = 0;
-		return prefab(screen);
+		return Engine.MakePrefab(screen);
 	}
 
 	// The first-playthrough tutorial: a chain of screens, each opening the next.
@@ -212,7 +203,7 @@ public static class Scenes {
 			TutorialScreen screen = make("TutorialScreen" + i).AddComponent<TutorialScreen>();
 			text("TutorialText" + i, screen.gameObject, pages[i - 1]);
 			screen.nextScreen = next;
-			next = prefab(screen);
+			next = Engine.MakePrefab(screen);
 		}
 		return next;
 	}
@@ -234,8 +225,8 @@ public static class Scenes {
 		shard.AddComponent<Rigidbody2D>();
 		shard.AddComponent<EnemyParticle>();
 		GameObject creature = flyer("Enemy", "Enemy");
-		creature.AddComponent<Enemy>().deathParticle = prefab(shard.transform);
-		return prefab(creature.transform);
+		creature.AddComponent<Enemy>().deathParticle = Engine.MakePrefab(shard.transform);
+		return Engine.MakePrefab(creature.transform);
 	}
 
 	static GameObject coin() {
@@ -243,8 +234,8 @@ public static class Scenes {
 		particles.AddComponent<ParticleSystem>();
 		particles.AddComponent<deleteParticleWhenDone>();
 		GameObject coin = flyer("Coin", "Untagged");
-		coin.AddComponent<Coin>().coinParticles = prefab(particles.GetComponent<ParticleSystem>());
-		return prefab(coin);
+		coin.AddComponent<Coin>().coinParticles = Engine.MakePrefab(particles.GetComponent<ParticleSystem>());
+		return Engine.MakePrefab(coin);
 	}
 
 	static Toad makeToad() {
@@ -262,10 +253,10 @@ public static class Scenes {
 		go.AddComponent<CircleCollider2D>().radius = 5;
 		go.AddComponent<ToadCollision>();
 		Toad toad = go.AddComponent<Toad>();
-		for (int n = 1; n <= 10; n++) set(toad, "spriteArrForm" + n, sprites("Toad" + n + "-", 6));
-		toad.hurtToadSprites = sprites("HurtToad", 10);
-		toad.hurtSounds = clips("Hurt", 3);
-		toad.explosion = prefab(explosion.transform);
+		for (int n = 1; n <= 10; n++) set(toad, "spriteArrForm" + n, named<Sprite>("Toad" + n + "-", 6));
+		toad.hurtToadSprites = named<Sprite>("HurtToad", 10);
+		toad.hurtSounds = named<AudioClip>("Hurt", 3);
+		toad.explosion = Engine.MakePrefab(explosion.transform);
 		toad.heart = image("Heart", null, new Vector2(48, 48)).AddComponent<AnimatedUI>();
 		return toad;
 	}
@@ -273,10 +264,10 @@ public static class Scenes {
 	static void creatureTables(GameController controller) {
 		for (int n = 1; n <= 10; n++) {
 			int count = creatureCounts[n - 1];
-			set(controller, "level" + n + "Sprites", sprites("Creature" + n + "-", count));
-			set(controller, "level" + n + "HurtEnemies", sprites("HurtCreature" + n + "-", count));
-			set(controller, "level" + n + "EnemyParticles", sprites("Shard" + n + "-", count));
-			set(controller, "level" + n + "EnemySounds", clips("Creature" + n + "-", count));
+			set(controller, "level" + n + "Sprites", named<Sprite>("Creature" + n + "-", count));
+			set(controller, "level" + n + "HurtEnemies", named<Sprite>("HurtCreature" + n + "-", count));
+			set(controller, "level" + n + "EnemyParticles", named<Sprite>("Shard" + n + "-", count));
+			set(controller, "level" + n + "EnemySounds", named<AudioClip>("Creature" + n + "-", count));
 			set(controller, "level" + n + "EnemyPaths", new int[count]);
 			set(controller, "level" + n + "EnemySoundVolumes", new float[count]);
 		}
@@ -317,7 +308,7 @@ public static class Scenes {
 		controller.tutorialScreen = tutorial();
 		controller.enemy = enemy();
 		controller.coin = coin();
-		controller.bomb = prefab(flyer("Bomb", "Bomb").transform);
+		controller.bomb = Engine.MakePrefab(flyer("Bomb", "Bomb").transform);
 	}
 
 	// The background, the toad and its tongue.
@@ -325,7 +316,7 @@ public static class Scenes {
 		GameObject background = make("Background");
 		background.transform.position = new Vector3(0, 0, 10);
 		Background stages = background.AddComponent<Background>();
-		stages.backgrounds = sprites("Background", 10);
+		stages.backgrounds = named<Sprite>("Background", 10);
 		background.AddComponent<SpriteRenderer>().sprite = stages.backgrounds[0];
 		controller.background = background.transform;
 		SpriteRenderer slowMo = make("SlowMoBackground").AddComponent<SpriteRenderer>();
@@ -337,7 +328,7 @@ public static class Scenes {
 		tongue.gameObject.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "Tongue" };
 		tongue.gameObject.AddComponent<AudioSource>();
 		tongue.toad = toad;
-		tongue.tongueSounds = clips("Tongue", 3);
+		tongue.tongueSounds = named<AudioClip>("Tongue", 3);
 		controller.tongue = tongue.transform;
 	}
 
