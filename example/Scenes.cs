@@ -147,8 +147,7 @@ public static class Scenes {
 	static Transform enemyInfoScreen() {
 		GameObject screen = make("EnemyInfoScreen");
 		EnemyInfoScreen info = screen.AddComponent<EnemyInfoScreen>();
-		info.enemySprites = new Texture[EnemyInfoSprite.nameTexts.Length];
-		for (int i = 0; i < info.enemySprites.Length; i++) info.enemySprites[i] = new Texture { name = "Creature" + (i + 1) };
+		info.enemySprites = named<Texture>("Creature", EnemyInfoSprite.nameTexts.Length);
 		GameObject picture = make("EnemyInfoSprite", screen);
 		picture.AddComponent<RawImage>();
 		picture.AddComponent<EnemyInfoSprite>().enemyInfoScreen = info;
