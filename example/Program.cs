@@ -14,6 +14,8 @@ public static class Player {
 		Scenes.Start();
 		string line;
 		while ((line = Console.ReadLine()) != null) Run(line);
+		// The engine writes PlayerPrefs to disk when the game quits.
+		PlayerPrefs.Save();
 	}
 
 	public static void Run(string line) {

@@ -334,7 +334,7 @@ public static class Scenes {
 	static void hud(GameController controller) {
 		controller.coinUI = text("CoinText", null).gameObject.AddComponent<AnimatedUI>();
 		controller.growUI = make("HeightAnimatedUI").AddComponent<AnimatedUI>();
-		text("HeightText", controller.growUI.gameObject);
+		text("HeightText", controller.growUI.gameObject, "0.1m");
 		Text notification = text("Notification", null);
 		notification.enabled = false;
 		notification.gameObject.AddComponent<Notification>();

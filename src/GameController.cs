@@ -563,7 +563,7 @@ public class GameController : MonoBehaviour
 
 			GameObject.Find("SlowMoBackground").GetComponent<SpriteRenderer>().enabled = true;
 		}
-		if (GameObject.Find("TutorialSlowmoBackground").GetComponent<CanvasGroup>().alpha == 1) {
+		if (GameObject.Find("TutorialSlowmoBackground") && GameObject.Find("TutorialSlowmoBackground").GetComponent<CanvasGroup>().alpha == 1) {
 				SoundManager.startSlowMo ();
 				print ("Started slowmo");
 				slowMoActive = true;

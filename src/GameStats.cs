@@ -12,7 +12,7 @@ public static class GameStats {
 	public static bool musicOn = PlayerPrefs.GetInt ("musicOn", 1) == 1;
 	// GameController reads the best stage back under this key.
 	public static int maxWorld = PlayerPrefs.GetInt ("savedMaxWorld", 1);
-	public static float maxHeight = PlayerPrefs.GetFloat ("maxHeight");
+	public static float maxHeight = PlayerPrefs.GetFloat ("maxHeight", 0.1f);
 	public static int form = PlayerPrefs.GetInt ("form");
 	public static bool firstPlaythrough = PlayerPrefs.GetInt ("firstPlaythrough", 1) == 1;
 	public static int showedSlowmoTutorial = PlayerPrefs.GetInt ("showedSlowmoTutorial");

@@ -32,7 +32,7 @@ public class MoveToPlayer : MonoBehaviour {
 	}
 
 	void OnMouseDown () {
-		if (GameController.lost || GameController.paused || !GameController.canTouch) {
+		if (eaten || GameController.lost || GameController.paused || !GameController.canTouch) {
 			return;
 		}
 		// One object per touch; GameController allows the next once no finger is down.

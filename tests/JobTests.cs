@@ -71,8 +71,9 @@ public class JobTests {
 
 	[Fact]
 	public void ANewHighscoreIsAnnouncedAndSaved() {
-		Play.Start(() => GameStats.maxHeight = 0.15f);
+		Play.Start();
 		Play.Round();
+		Assert.False(Play.Get<UnityEngine.UI.Text>("Notification").enabled);
 		Play.Tap(Play.Spawn(Controller.enemy, 3, 3));
 		Assert.Equal("New Highscore!", Play.Text("Notification"));
 		Assert.True(Play.Get<UnityEngine.UI.Text>("Notification").enabled);

@@ -173,6 +173,31 @@ public class RoundRules {
 	}
 
 	[Fact]
+	public void ASecondTapOnAnEatenCreatureEatsNothing() {
+		Play.Start();
+		Play.Round();
+		GameObject creature = Play.Spawn(Controller.enemy, -3, 3);
+		Play.Tap(creature);
+		Play.Run("frames 1");
+		Play.Tap(creature);
+		Assert.Equal("0.208m", Play.Text("HeightText"));
+		Assert.Equal(1, GameStats.ateThisRound);
+	}
+
+	[Fact]
+	public void OnceTheRoundIsLostNothingHurtsAndHealthBoughtFromTheTallyIsSaved() {
+		Play.Start(() => GameStats.coinBalance = 10);
+		Play.Round();
+		Play.Toad.health = 1;
+		Play.Spawn(Controller.enemy, 0.1f, 0);
+		Play.Run("click ContinuePopup(Clone) giveUp", "frames 1");
+		for (int i = 0; i < 2; i++) Play.Spawn(Controller.enemy, 0.1f, 0);
+		Assert.Equal(0, Play.Toad.health);
+		Play.Run("click EvolutionScreen(Clone) goUpgradeScreen", "frames 3", "click ResultsScreen(Clone) buyUpgrade Health");
+		Assert.Equal(1, PlayerPrefs.GetInt("healthCurrentUpgrade"));
+	}
+
+	[Fact]
 	public void TheTonguePitchFallsWithTheStage() {
 		Play.Start(() => GameStats.maxWorld = 4);
 		Play.Round();
@@ -183,7 +208,7 @@ public class RoundRules {
 
 public class SlowMotionRules {
 	[Fact]
-	public void ACrowdAfterStageOneShowsTheSlowMotionTutorialOnce() {
+	public void ACrowdAfterStageOneShowsTheSlowMotionTutorialOnceAndSlowMotionStartsAgainWithoutIt() {
 		Play.Start(() => GameStats.maxWorld = 6);
 		Play.Round(tutorials: true);
 		Play.Run("click TutorialScreen1(Clone) goNext", "click TutorialScreen2(Clone) goNext", "click TutorialScreen3(Clone) goNext");
@@ -195,6 +220,11 @@ public class SlowMotionRules {
 		Assert.False(GameController.paused);
 		Assert.Equal(1, PlayerPrefs.GetInt("showedSlowmoTutorial"));
 		Assert.Equal(0, Play.Count("TutorialSlowmoBackground"));
+		Play.Run("frames 300");
+		Assert.False(GameController.slowMoActive);
+		Play.Run("click GameController startSlowMo");
+		Assert.True(GameController.slowMoActive);
+		Assert.DoesNotContain("Exception", Play.log.ToString());
 	}
 
 	[Fact]
