@@ -141,12 +141,6 @@ public class JobTests {
 		Assert.True(GameController.lost);
 	}
 
-	static void loseAndGiveUp() {
-		Play.Toad.health = 1;
-		Play.Spawn(Controller.enemy, 0.1f, 0);
-		Play.Run("click ContinuePopup(Clone) giveUp", "frames 1");
-	}
-
 	static int adsShown() {
 		return Play.log.ToString().Split("ad shown").Length - 1;
 	}
@@ -156,7 +150,7 @@ public class JobTests {
 		Play.Start();
 		Play.Round();
 		Play.Tap(Play.Spawn(Controller.enemy, 3, 3));
-		loseAndGiveUp();
+		Play.LoseAndGiveUp();
 		Play.Run("frames 90");
 		Assert.Equal("Ate: 1", Play.Text("AteText"));
 		Assert.Equal("Height: 0.208m", Play.Text("HeightText2"));
@@ -230,7 +224,7 @@ public class JobTests {
 		Play.Start(() => GameStats.coinBalance = 9999);
 		Play.Round();
 		Play.Tap(Play.Spawn(Controller.coin, -3, 2));
-		loseAndGiveUp();
+		Play.LoseAndGiveUp();
 		Play.Run("click GameController pauseClicked", "click SettingsScreen(Clone) showLeaderboards");
 		Assert.Equal(UM_ConnectionState.CONNECTING, UM_GameServiceManager.Instance.ConnectionSate);
 		Assert.DoesNotContain("leaderboard", Play.screen.ToString());

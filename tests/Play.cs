@@ -69,6 +69,13 @@ public static class Play {
 		Run("click MainMenu play " + mode, "frames 1");
 	}
 
+	// A creature meets the toad at 1 health, then the continue popup is declined: the tally opens.
+	public static void LoseAndGiveUp() {
+		Toad.health = 1;
+		Spawn(GameController.instance.enemy, 0.1f, 0);
+		Run("click ContinuePopup(Clone) giveUp", "frames 1");
+	}
+
 	public static void Run(params string[] commands) {
 		foreach (string command in commands) Player.Run(command);
 	}

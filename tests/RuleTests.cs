@@ -188,9 +188,7 @@ public class RoundRules {
 	public void OnceTheRoundIsLostNothingHurtsAndHealthBoughtFromTheTallyIsSaved() {
 		Play.Start(() => GameStats.coinBalance = 10);
 		Play.Round();
-		Play.Toad.health = 1;
-		Play.Spawn(Controller.enemy, 0.1f, 0);
-		Play.Run("click ContinuePopup(Clone) giveUp", "frames 1");
+		Play.LoseAndGiveUp();
 		for (int i = 0; i < 2; i++) Play.Spawn(Controller.enemy, 0.1f, 0);
 		Assert.Equal(0, Play.Toad.health);
 		Play.Run("click EvolutionScreen(Clone) goUpgradeScreen", "frames 3", "click ResultsScreen(Clone) buyUpgrade Health");
