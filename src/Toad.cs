@@ -157,7 +157,7 @@ public class Toad : MonoBehaviour {
 		// hurtPlayer marks an object that has already dealt its hit, so a second contact does
 		// nothing; once the round is lost nothing hurts.
 		if(!otherObj.hurtPlayer && !GameController.lost){
-			if(!GameController.lost && GameStats.sfxOn){
+			if(GameStats.sfxOn){
 				GetComponent<AudioSource>().clip = hurtSounds[(int)Mathf.Floor(Random.Range(0,hurtSounds.Length))];
 				GetComponent<AudioSource>().volume = 0.6f*GameStats.sfxVolume;
 				GetComponent<AudioSource>().Play();
