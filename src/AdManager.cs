@@ -43,11 +43,15 @@ public class AdManager : MonoBehaviour
         options.resultCallback = whenUnityAdIsOver;
 
         // If the zone isn't ready nothing shows and the callback never runs, so
-        // justClickedWatchAdForCoins stays set until a later finished ad.
+        // justClickedWatchAdForCoins is cleared here and a later ad pays no bonus.
         if (Advertisement.isReady("rewardedVideoZone"))
         {
 
             Advertisement.Show("rewardedVideoZone", options); //only works if everything is initialized properly
+        }
+        else
+        {
+            justClickedWatchAdForCoins = false;
         }
     }
 

@@ -192,9 +192,9 @@ public class Enemy : MonoBehaviour {
 		}
 
 
-		// Sound and hurt-sprite tables may be shorter than the sprite list or hold gaps, so a
-		// missing entry just skips that effect.
-		if(mySpriteID < mySounds.Length && mySounds[mySpriteID] != null){
+		// Sound, volume and hurt-sprite tables may be shorter than the sprite list or hold gaps, so
+		// a missing entry just skips that effect (a missing volume skips the sound).
+		if(mySpriteID < mySounds.Length && mySounds[mySpriteID] != null && mySpriteID < myVolumes.Length){
 		// The stored volume is an offset added to 1, so 0 plays at full sfxVolume and -1 is
 		// silent.
 		GameObject.Find ("GameController").GetComponent<AudioSource>().volume = (myVolumes[mySpriteID]+1)*GameStats.sfxVolume;

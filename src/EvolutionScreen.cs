@@ -24,10 +24,10 @@ public class EvolutionScreen : MonoBehaviour {
 	void Start () {
 
 		// Scores are sent before the tally runs, so ateThisRound here is still the full round
-		// amount.
+		// amount, and the total eaten adds it ahead of the tally.
 		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore( "ateinoneturn", GameStats.ateThisRound);
 		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore( "maxheight", (long)GameStats.maxHeight);
-		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore( "totaleaten", GameStats.totalAmtEaten);
+		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore( "totaleaten", GameStats.totalAmtEaten + GameStats.ateThisRound);
 
 		//set max height 
 		if(GameController.mode == "Survival"){

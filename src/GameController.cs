@@ -95,8 +95,8 @@ public class GameController : MonoBehaviour
 	public static bool slowMoActive = false;
 
 	/// <summary>
-	/// Height bounds per stage: stage w spans maxHeights[w-1] to maxHeights[w]. Index world must
-	/// stay inside this array, so world may reach at most 20.
+	/// Height bounds per stage: stage w spans maxHeights[w-1] to maxHeights[w]. updateHeightUI
+	/// reads it only below stage 20; from there on the height is fixed.
 	/// </summary>
 	public float[] maxHeights = { 0.1f, 1, 3, 10, 50, 100, 500, 1000, 2500, 50000, 1000000, 2000000, 3000000, 4000000, 5000000, 6000000, 7000000, 8000000, 9000000, 10000000, 11000000 };
 	public Transform enemy;
@@ -449,10 +449,10 @@ public class GameController : MonoBehaviour
 			if (GameStats.height > maxHeights[world]) {
 				GameStats.height = maxHeights[world-1];
 			}
+			print(GameStats.height+" = (("+toad.localScale.x+" - 0.1f) / "+winScaleSize+") * ("+maxHeights[world]+" - "+maxHeights[world-1]+") + "+maxHeights[world-1]);
 		} else {
 			GameStats.height = 20000000;
 		}
-		print(GameStats.height+" = (("+toad.localScale.x+" - 0.1f) / "+winScaleSize+") * ("+maxHeights[world]+" - "+maxHeights[world-1]+") + "+maxHeights[world-1]);
 
 		// Rounds height up to three decimals, so 2.0004 becomes 2.001.
 		GameStats.height *= 1000;

@@ -148,6 +148,11 @@ public class SettingsScreen : MonoBehaviour {
 		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
 	}
 
+	// A screen closed before the connect finishes takes its handler with it.
+	void OnDestroy() {
+		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+	}
+
 	public void showToadInfo()
 	{
 		// Guards against stacking a second info screen on repeated clicks; the open one is a clone.

@@ -124,7 +124,7 @@ public class SoundManager : MonoBehaviour {
 			}else{
 				//b/c the player can level up mid-game, with new music being put in without updating anything, 
 				//this is designed to gradually lower the new music's volume until the level is completed and a slider can be changed without worry
-				if(GameStats.form>=soundManager.musicArr.Length-2) //if on last world, skip trying to lower the next music, since there is no world after that one
+				if(GameStats.form>=soundManager.musicArr.Length) //if on last world, skip trying to lower the next music, since there is no world after that one
 				{
 
 				}else{

@@ -91,7 +91,7 @@ public class RoundRules {
 	static GameController Controller { get { return GameController.instance; } }
 
 	[Fact]
-	public void HeightRoundsUpToTheMillimetreAndAnOvershootFallsBack() {
+	public void HeightRoundsUpToTheMillimetreAnOvershootFallsBackAndPastStageTwentyItIsFixed() {
 		Play.Start();
 		Play.Round();
 		Controller.toad.localScale = new Vector3(0.10011f, 0.10011f, 0);
@@ -100,6 +100,9 @@ public class RoundRules {
 		Controller.toad.localScale = new Vector3(1.2f, 1.2f, 0);
 		Controller.updateHeightUI();
 		Assert.Equal("0.1m", Play.Text("HeightText"));
+		GameController.world = 21;
+		Controller.updateHeightUI();
+		Assert.Equal("20000000m", Play.Text("HeightText"));
 	}
 
 	[Fact]
@@ -169,6 +172,16 @@ public class RoundRules {
 		Play.Run("frames 1");
 		Play.Tap(Play.Spawn(Controller.enemy, 3, 3));
 		Assert.False(first);
+		Assert.Equal(5, Play.Count("EnemyParticle(Clone)"));
+	}
+
+	[Fact]
+	public void ACreatureWithoutASoundVolumeStillBursts() {
+		Play.Start();
+		Play.Round();
+		Controller.level1EnemySoundVolumes = new float[0];
+		Play.Tap(Play.Spawn(Controller.enemy, 3, 3));
+		Play.Run("frames 190");
 		Assert.Equal(5, Play.Count("EnemyParticle(Clone)"));
 	}
 

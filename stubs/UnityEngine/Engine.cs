@@ -195,6 +195,7 @@ namespace UnityEngine {
 
 		static void destroyNow(Object obj) {
 			if (obj is Component c) {
+				if (c.awoken) send(c, "OnDestroy");
 				c.gameObject.components.Remove(c);
 				c.destroyed = true;
 				return;
@@ -204,7 +205,10 @@ namespace UnityEngine {
 			foreach (GameObject part in tree(go)) {
 				scene.Remove(part);
 				part.destroyed = true;
-				foreach (Component pc in part.components) pc.destroyed = true;
+				foreach (Component pc in part.components) {
+					if (pc.awoken) send(pc, "OnDestroy");
+					pc.destroyed = true;
+				}
 			}
 		}
 
