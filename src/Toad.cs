@@ -158,7 +158,7 @@ public class Toad : MonoBehaviour {
 		// nothing; once the round is lost nothing hurts.
 		if(!otherObj.hurtPlayer && !GameController.lost){
 			if(GameStats.sfxOn){
-				GetComponent<AudioSource>().clip = hurtSounds[(int)Mathf.Floor(Random.Range(0,hurtSounds.Length))];
+				GetComponent<AudioSource>().clip = hurtSounds[Random.Range(0,hurtSounds.Length)];
 				GetComponent<AudioSource>().volume = 0.6f*GameStats.sfxVolume;
 				GetComponent<AudioSource>().Play();
 			}

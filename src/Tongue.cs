@@ -76,7 +76,7 @@ public class Tongue : MonoBehaviour {
 
 		// Random.Range with ints excludes the upper bound, so the index stays in range, but
 		// tongueSounds must not be empty.
-		GetComponent<AudioSource> ().clip = tongueSounds [(int)Mathf.Floor(Random.Range (0, tongueSounds.Length))];
+		GetComponent<AudioSource> ().clip = tongueSounds [Random.Range (0, tongueSounds.Length)];
 		if (GameController.slowMoActive) {
 			GetComponent<AudioSource> ().pitch = 0.4f;
 		} else {

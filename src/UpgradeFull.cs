@@ -55,7 +55,7 @@ public class UpgradeFull : MonoBehaviour {
 
 		print ("Updating bar - " + upgradeAmount);
 		// The bar starts at 26 wide and grows 26 per level, so level 2 gives 78.
-		upgradeBar.GetComponent<RectTransform> ().sizeDelta = new Vector2 (26 + ((float)26 * (float)upgradeAmount), 12.8f);
+		upgradeBar.GetComponent<RectTransform> ().sizeDelta = new Vector2 (26 + 26 * upgradeAmount, 12.8f);
 		GameStats.saveStuff();
 	}
 

@@ -77,7 +77,6 @@ namespace UnityEngine {
 
 		public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
 		public static float Ceil(float f) { return (float)System.Math.Ceiling(f); }
-		public static float Floor(float f) { return (float)System.Math.Floor(f); }
 	}
 
 	public static class Random {
