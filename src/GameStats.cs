@@ -26,7 +26,7 @@ public static class GameStats {
 	// Slow-motion charge drained per frame: a full charge of 4000 lasts 200 frames, about 3 s.
 	public const float slowMoUseRate = 20;
 	public static int regenSlowMoRate;
-	public static float maxSlowMoPower;
+	public static float shrinkAmount;
 	public static int bombRate;
 	public static float growthRate;
 	public static int maxHealth;

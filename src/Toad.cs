@@ -233,11 +233,9 @@ public class Toad : MonoBehaviour {
 		//shrink but if toad is scaled before losing it, it loses some of its scalling
 		//to counter act this the toad is shrunkdepending on what world its on
 
-		float shrinkAmount = GameStats.maxSlowMoPower;
-
 		// The loss grows with the world number because worlds further on play at smaller scales.
 		// Example: 0.02 in world 3 takes away 0.06.
-		this.transform.localScale -= new Vector3(shrinkAmount*GameController.world,shrinkAmount*GameController.world,0);
+		this.transform.localScale -= new Vector3(GameStats.shrinkAmount*GameController.world,GameStats.shrinkAmount*GameController.world,0);
 
 		if (this.transform.localScale.x < 0.1f) {
 			this.transform.localScale = new Vector3(0.1f,0.1f,0.1f);

@@ -51,7 +51,7 @@ public class UpgradeManager : MonoBehaviour {
 		// throws.
 		GameStats.maxHealth = healthUpgrades [healthCurrentUpgrade];
 		GameStats.regenSlowMoRate = slowMoRegenSpeedUpgrades [slowMoRegenSpeedCurrentUpgrade];
-		GameStats.maxSlowMoPower = maxSlowMoUpgrades [maxSlowMoCurrentUpgrade];
+		GameStats.shrinkAmount = maxSlowMoUpgrades [maxSlowMoCurrentUpgrade];
 		GameStats.bombRate = lessBombsUpgrades [lessBombsCurrentUpgrade];
 		GameStats.growthRate = growthSpeedUpgrades [growthSpeedCurrentUpgrade];
 
