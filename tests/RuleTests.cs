@@ -1,4 +1,4 @@
-// The rules and error paths the jobs rest on, related cases grouped.
+// The rules and error paths the features rest on, related cases grouped.
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;

@@ -1,9 +1,9 @@
-// One short test a job of shared/DESIGN.md, each started from the main menu as the player starts.
+// One short test for each thing the game does, each started from the main menu as the player starts.
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-public class JobTests {
+public class FeatureTests {
 	static GameController Controller { get { return GameController.instance; } }
 
 	[Fact]
