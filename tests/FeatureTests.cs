@@ -126,16 +126,14 @@ public class FeatureTests {
 	public void TheContinuePopupRevivesOnceThenTheTallyOpens() {
 		Play.Start();
 		Play.Round();
-		Play.Toad.health = 1;
-		Play.Spawn(Controller.enemy, 0.1f, 0);
+		Play.Lose();
 		Assert.True(GameController.paused);
 		Play.Run("click ContinuePopup(Clone) watchAd");
 		Assert.Equal(0, Play.Count("ContinuePopup(Clone)"));
 		Assert.Equal(3, Play.Toad.health);
 		Assert.Equal(354.4f, Play.Width("HealthBar"));
 		Assert.False(GameController.paused);
-		Play.Toad.health = 1;
-		Play.Spawn(Controller.enemy, 0.1f, 0);
+		Play.Lose();
 		Assert.Equal(0, Play.Count("ContinuePopup(Clone)"));
 		Assert.Equal(1, Play.Count("EvolutionScreen(Clone)"));
 		Assert.True(GameController.lost);

@@ -69,10 +69,15 @@ public static class Play {
 		Run("click MainMenu play " + mode, "frames 1");
 	}
 
-	// A creature meets the toad at 1 health, then the continue popup is declined: the tally opens.
-	public static void LoseAndGiveUp() {
+	// A creature meets the toad at 1 health: the round is lost.
+	public static void Lose() {
 		Toad.health = 1;
 		Spawn(GameController.instance.enemy, 0.1f, 0);
+	}
+
+	// A loss, then the continue popup is declined: the tally opens.
+	public static void LoseAndGiveUp() {
+		Lose();
 		Run("click ContinuePopup(Clone) giveUp", "frames 1");
 	}
 

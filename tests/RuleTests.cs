@@ -256,8 +256,7 @@ public class SlowMotionRules {
 		Play.Start(() => GameStats.maxWorld = 2);
 		Play.Round();
 		Play.Run("click GameController startSlowMo");
-		Play.Toad.health = 1;
-		Play.Spawn(GameController.instance.enemy, 0.1f, 0);
+		Play.Lose();
 		Assert.Equal(new[] { 0.2f, 0.2f, 0, 0, 0, 0, 0, 0, 0, 0 }, System.Array.ConvertAll(Play.Music, layer => layer.volume));
 		Assert.All(Play.Music, layer => Assert.Equal(0.6f, layer.pitch));
 	}
